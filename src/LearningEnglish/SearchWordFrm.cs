@@ -29,7 +29,7 @@ namespace LearningEnglish
             this.InitializeComponent();
             // The popup's previous and next requests come back through this event and are handled
             // by myShowWordFrm_SearchNextEvent.
-            myShowWordFrm.SearchNextEvent += new SearchNextHeanler(myShowWordFrm_SearchNextEvent);
+            myShowWordFrm.SearchNextEvent += new ShowWordFrm.SearchNextHeanler(myShowWordFrm_SearchNextEvent);
 
             // Only the saved location is restored; the size stays the one set by
             // InitializeComponent.
