@@ -69,7 +69,7 @@ namespace GalvoVik
                     stream.Close();
 
                     _IsDownloadSuccessful = true;
-                    // _IsDownloading is cleared only on success, so after a failure it stays true.
+                    // _IsDownloading is cleared here on success and in the catch on a failure.
                     _IsDownloading = false;
 
                     if (DownloadCompleted != null)
@@ -79,6 +79,7 @@ namespace GalvoVik
                 catch
                 {
                     _IsDownloadSuccessful = false;
+                    _IsDownloading = false;
                 }
             }
             finally
