@@ -573,12 +573,15 @@ namespace LearningEnglish
                 顯示中文例句CToolStripMenuItem.Checked = Program.Settings.秀出中文例句;
                 顯示單字說明PToolStripMenuItem.Checked = Program.Settings.秀出單字說明;
                 亂數輪播單字RToolStripMenuItem.Checked = Program.Settings.亂數輪播;
+                顯示單字OToolStripMenuItem.Checked = Program.Settings.秀出單字;
+                顯示單字型態YToolStripMenuItem.Checked = Program.Settings.秀出單字型態;
 
                 ShowNotify = 縮小至工作列TToolStripMenuItem.Checked = Program.Settings.啟動時是否最小化;
                 myShowWordFrm.TopMost = 最上層顯示MToolStripMenuItem.Checked = Program.Settings.最上層顯示;
 
                 Opacity = Program.Settings.主視窗透明度;
-                myShowWordFrm.EnglishWord = myShowWordFrm.EnglishWord;
+                if (myShowWordFrm.EnglishWord != null)
+                    myShowWordFrm.EnglishWord = myShowWordFrm.EnglishWord;
                 myShowWordFrm.Reresh();
                 MoveShowWordForm();
 
