@@ -105,9 +105,8 @@ namespace LearningEnglish
         }
 
         /// <summary>
-        /// Picks the next word from the list. Sequential mode increments the index before using it.
-        /// Right after LoadAllEnglish resets the index to 0, the first word shown is therefore the
-        /// second line.
+        /// Picks the next word from the list. Sequential mode increments the index before using it;
+        /// LoadAllEnglish resets the index to -1, so the first word shown is the first line.
         /// </summary>
         void SearchWord()
         {
@@ -214,7 +213,7 @@ namespace LearningEnglish
         /// </summary>
         void LoadAllEnglish(string filename)
         {
-            myCurrentEnglishWordIndex = 0;
+            myCurrentEnglishWordIndex = -1;
             myAllEnglish.Clear();
             string str = new FileInfo(filename).Name;
             myTitle = str.Substring(0, str.Length - new FileInfo(filename).Extension.Length);
@@ -560,7 +559,7 @@ namespace LearningEnglish
         private void 設定SToolStripMenuItem_Click(object sender, EventArgs e)
         {
             // Remembered so the word list is reloaded only when SettingFrm actually changed the
-            // file, which would also restart the index at 0.
+            // file, which would also restart from the first word.
             string wordFile = Program.Settings.詞庫檔案;
             
             SettingFrm frm = new SettingFrm();
