@@ -107,6 +107,11 @@ namespace GalvoVik
             base.SetVisibleCore(value && !_ShowNotify);
         }
 
+        protected override void ScaleControl(SizeF factor, BoundsSpecified specified)
+        {
+            // The form is only its background picture, which keeps its size whatever the font.
+        }
+
         protected override void OnMouseDown(MouseEventArgs e)
         {
             // Remembers where in the form the drag started.
