@@ -100,9 +100,9 @@ namespace LearningEnglish.Tests
         }
 
         /// <summary>
-        /// Closes the first open form of type T with the given result once it shows; returns it.
+        /// Closes the first shown form that matches with the given result; returns what it found.
         /// </summary>
-        protected static Func<Form> CloseWhenShown<T>(DialogResult result, Action<Form> before = null)
+        protected static Func<Form> CloseWhenShown(Func<Form, bool> match, DialogResult result, Action<Form> before = null)
         {
             Form found = null;
             System.Windows.Forms.Timer timer = new System.Windows.Forms.Timer();
@@ -111,7 +111,7 @@ namespace LearningEnglish.Tests
             {
                 foreach (Form form in Application.OpenForms)
                 {
-                    if (form is T && form.Visible)
+                    if (match(form) && form.Visible)
                     {
                         timer.Stop();
                         found = form;
