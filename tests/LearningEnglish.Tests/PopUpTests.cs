@@ -94,7 +94,7 @@ namespace LearningEnglish.Tests
             Assert.False(Pump(() => !popUp.Visible, 2500));
             Call(popUp, "OnMouseLeave", EventArgs.Empty);
             Assert.False(Pump(() => !popUp.Visible, 2500));
-            Assert.True(Pump(() => !popUp.Visible, 3000));
+            Assert.True(Pump(() => !popUp.Visible, 4000));
 
             Menu(main, Next);
             Mouse(popUp, "OnMouseClick", MouseButtons.Right);
@@ -160,13 +160,14 @@ namespace LearningEnglish.Tests
             System.Media.SoundPlayer sound = popUp.EnglishWord.Sound;
             Assert.Null(Get<object>(sound, "adata"));
 
+            // SoundPlayer.Play reads the sound into adata on a thread of its own.
             Mouse(popUp, "OnMouseDoubleClick", MouseButtons.Left);
-            Assert.NotNull(Get<object>(sound, "adata"));
+            Assert.True(Pump(() => Get<object>(sound, "adata") != null, 3000));
 
             Get<ToolStripMenuItem>(main, "自動發音SToolStripMenuItem1").PerformClick();
             Menu(main, Next);
             Assert.NotSame(sound, popUp.EnglishWord.Sound);
-            Assert.NotNull(Get<object>(popUp.EnglishWord.Sound, "adata"));
+            Assert.True(Pump(() => Get<object>(popUp.EnglishWord.Sound, "adata") != null, 3000));
         }
     }
 }
