@@ -18,6 +18,7 @@ namespace LearningEnglish.Tests
     /// </summary>
     public abstract class Harness : IDisposable
     {
+        protected const string Next = "顯示下個單字NToolStripMenuItem1";
         static readonly string DataHome = Path.Combine(Path.GetTempPath(), "LearningEnglish.Tests");
         protected DictionaryServer.DictionaryServer Server;
 

@@ -11,8 +11,6 @@ namespace LearningEnglish.Tests
 {
     public class LookupTests : Harness
     {
-        const string Next = "顯示下個單字NToolStripMenuItem1";
-
         [Fact]
         public void NextWordIsShownWithItsImagesTypesMeaningsExamplesAndSound()
         {

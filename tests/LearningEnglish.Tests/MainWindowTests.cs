@@ -9,8 +9,6 @@ namespace LearningEnglish.Tests
 {
     public class MainWindowTests : Harness
     {
-        const string Next = "顯示下個單字NToolStripMenuItem1";
-
         [Fact]
         public void TrayModeHidesTheWindowShowsTheIconAndPinsThePopUp()
         {

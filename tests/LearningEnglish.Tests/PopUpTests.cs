@@ -8,8 +8,6 @@ namespace LearningEnglish.Tests
 {
     public class PopUpTests : Harness
     {
-        const string Next = "顯示下個單字NToolStripMenuItem1";
-
         static void Mouse(ShowWordFrm popUp, string name, MouseButtons button, int delta = 0)
         {
             Call(popUp, "OnMouseEnter", EventArgs.Empty);
