@@ -14,7 +14,6 @@ namespace GalvoVik
         {
             FormBorderStyle = FormBorderStyle.None;
             StartPosition = FormStartPosition.Manual;
-            ShowInTaskbar = false;
 
             _NotifyIcon.MouseClick += new MouseEventHandler(_NotifyIcon_MouseClick);
             _NotifyIcon.MouseDoubleClick += new MouseEventHandler(_NotifyIcon_MouseDoubleClick);
