@@ -144,8 +144,8 @@ namespace DictionaryServer
                     string contentType;
                     byte[] body = Answer(uri, out contentType);
                     string head = body == null
-                        ? "HTTP/1.1 404 Not Found\r\nContent-Length: 0\r\nConnection: close\r\n\r\n"
-                        : string.Format("HTTP/1.1 200 OK\r\nContent-Type: {0}\r\nContent-Length: {1}\r\nConnection: close\r\n\r\n", contentType, body.Length);
+                        ? "HTTP/1.1 404 Not Found\r\nContent-Length: 0\r\nConnection: close\r\nProxy-Connection: close\r\n\r\n"
+                        : string.Format("HTTP/1.1 200 OK\r\nContent-Type: {0}\r\nContent-Length: {1}\r\nConnection: close\r\nProxy-Connection: close\r\n\r\n", contentType, body.Length);
                     byte[] headBytes = Encoding.ASCII.GetBytes(head);
                     stream.Write(headBytes, 0, headBytes.Length);
                     if (body != null)
