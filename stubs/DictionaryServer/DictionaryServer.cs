@@ -93,8 +93,10 @@ namespace DictionaryServer
                 else if (key == "meaning")
                 {
                     string[] parts = value.Split('|');
-                    entry.Types.AppendFormat("<li><div class=pexplain>{0}</div><span id=dropdownid>{1}</span><span id=dropdownid>{2}</span></li>",
-                        parts[0].Trim(), parts[1].Trim(), parts[2].Trim());
+                    entry.Types.AppendFormat("<li><div class=pexplain>{0}</div>", parts[0].Trim());
+                    for (int i = 1; i < parts.Length; i++)
+                        entry.Types.AppendFormat("<span id=dropdownid>{0}</span>", parts[i].Trim());
+                    entry.Types.Append("</li>");
                 }
             }
             if (typeOpen)
