@@ -40,7 +40,7 @@ namespace GalvoVik
 
             Bitmap _Image = null;
             // Any failure in proxy setup, request, response or image decoding is swallowed; the
-            // caller gets null and _IsDownloadSuccessful stays false.
+            // caller gets null, _IsDownloadSuccessful stays false and DownloadCompleted reports it.
             try
             {
                 try
@@ -80,6 +80,9 @@ namespace GalvoVik
                 {
                     _IsDownloadSuccessful = false;
                     _IsDownloading = false;
+
+                    if (DownloadCompleted != null)
+                        DownloadCompleted(this, _IsDownloadSuccessful);
                 }
             }
             finally

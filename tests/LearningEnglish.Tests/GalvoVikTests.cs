@@ -37,7 +37,10 @@ namespace LearningEnglish.Tests
         public void BitmapDownloaderFailsWithNullOrRefusesAnEmptyUrl()
         {
             BitmapDownloader missing = new BitmapDownloader("http://tw.dictionary.yahoo.com/nothing.png");
+            bool? completed = null;
+            missing.DownloadCompleted += delegate(BitmapDownloader d, bool ok) { completed = ok; };
             Assert.Null(missing.StartDownload());
+            Assert.Equal(false, completed);
             Assert.False(missing._IsDownloadSuccessful);
             Assert.False(missing._IsDownloading);
 
