@@ -340,7 +340,9 @@ namespace LearningEnglish
                         e.Cancel = true;
                     }
                     action.Result = response;
-                    s.ReportProgress(0, action);
+                    // The page, sound and images are read here on the worker's thread, so the
+                    // window stays responsive; RunWorkerCompleted shows the word.
+                    backgroundAction_ProgressChanged(s, new System.ComponentModel.ProgressChangedEventArgs(0, action));
                 }
 
                 e.Result = action;
@@ -457,7 +459,7 @@ namespace LearningEnglish
                                         if (ss.Length > 0)
                                         {
                                             myEnglishWord.Type[type_index].Sample[myEnglishWord.Type[type_index].Sample.Count - 1].EnglishSample.Add(ss[0]);
-                                            myEnglishWord.Type[type_index].Sample[myEnglishWord.Type[type_index].Sample.Count - 1].ChineseSample.Add(ss[1]);
+                                            myEnglishWord.Type[type_index].Sample[myEnglishWord.Type[type_index].Sample.Count - 1].ChineseSample.Add(ss.Length > 1 ? ss[1] : string.Empty);
                                         }
                                     }
                                     type_index++;
@@ -549,6 +551,8 @@ namespace LearningEnglish
                         }
                         catch
                         {
+                            // A page that cannot be parsed is a failed lookup, not a half-filled word.
+                            myEnglishWord = null;
                         }
                         finally
                         {

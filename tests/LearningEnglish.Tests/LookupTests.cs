@@ -1,9 +1,11 @@
 using System;
 using System.Collections.Generic;
 using System.ComponentModel;
+using System.Diagnostics;
 using System.Drawing;
 using System.Linq;
 using System.Net;
+using System.Threading;
 using System.Windows.Forms;
 using Xunit;
 
@@ -15,7 +17,17 @@ namespace LearningEnglish.Tests
         public void NextWordIsShownWithItsImagesTypesMeaningsExamplesAndSound()
         {
             SearchWordFrm main = Start("bear", "apple");
+            // The page, sound and images are read off the window's thread, which stays free
+            // while the images come slowly.
+            WebRequest.DefaultWebProxy = new SlowImages(Server.Port);
+            Stopwatch watch = Stopwatch.StartNew();
+            long last = 0, longest = 0;
+            System.Windows.Forms.Timer timer = new System.Windows.Forms.Timer();
+            timer.Interval = 50;
+            timer.Tick += delegate { longest = Math.Max(longest, watch.ElapsedMilliseconds - last); last = watch.ElapsedMilliseconds; };
+            timer.Start();
             Menu(main, Next);
+            timer.Stop();
 
             ShowWordFrm popUp = PopUp(main);
             EnglishWord word = popUp.EnglishWord;
@@ -32,6 +44,21 @@ namespace LearningEnglish.Tests
             // 訊息視窗位置 15 puts the pop-up at the window's bottom-right corner.
             Assert.Equal(new Point(main.Right, main.Bottom), popUp.Location);
             Assert.True(popUp.Height > 100);
+            Assert.True(longest < 1000, "window busy for " + longest + " ms");
+        }
+
+        [Fact]
+        public void MeaningWithOnlyAnEnglishExampleIsShownWithTheWholeWord()
+        {
+            SearchWordFrm main = Start("tiger");
+            Menu(main, Next);
+
+            EnglishWord word = PopUp(main).EnglishWord;
+            Assert.True(PopUp(main).Visible);
+            Assert.Equal("Look at the <b>tiger</b>", word.Type[0].Sample[0].EnglishSample.Single());
+            Assert.Equal(string.Empty, word.Type[0].Sample[0].ChineseSample.Single());
+            Assert.Equal(5, word.ImgKK.Count(image => image != null));
+            Assert.NotNull(word.Sound);
         }
 
         [Fact]
@@ -84,6 +111,33 @@ namespace LearningEnglish.Tests
                 if (!cache)
                     Assert.ThrowsAny<Exception>(() => image.Width);
             }
+        }
+
+        /// <summary>
+        /// The stand-in as the proxy, answering each phonetic image half a second late.
+        /// </summary>
+        class SlowImages : IWebProxy
+        {
+            readonly WebProxy myProxy;
+
+            public SlowImages(int port)
+            {
+                myProxy = new WebProxy("http://127.0.0.1:" + port);
+            }
+
+            public Uri GetProxy(Uri destination)
+            {
+                if (destination.AbsoluteUri.StartsWith(DictionaryServer.DictionaryServer.PhoneticUrl))
+                    Thread.Sleep(500);
+                return myProxy.GetProxy(destination);
+            }
+
+            public bool IsBypassed(Uri host)
+            {
+                return false;
+            }
+
+            public ICredentials Credentials { get; set; }
         }
     }
 }
