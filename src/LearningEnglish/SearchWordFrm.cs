@@ -202,7 +202,7 @@ namespace LearningEnglish
                     // showing the old word again.
                     myEnglishWord = null;
                 }
-                CreateBackgroundAction(BackgroundState.Search, new Uri(string.Format("http://tw.dictionary.yahoo.com/search?ei=UTF-8&p={0}", myCurrentEnglishWord)));
+                CreateBackgroundAction(BackgroundState.Search, new Uri(string.Format("http://tw.dictionary.yahoo.com/search?ei=UTF-8&p={0}", Uri.EscapeDataString(myCurrentEnglishWord))));
             }
         }
 

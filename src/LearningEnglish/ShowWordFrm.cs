@@ -167,9 +167,12 @@ namespace LearningEnglish
             MyMouseMoveIn = false;
 
             // After a right click the fade-out started there must run to the end, so leaving does
-            // not restart the display time.
+            // not restart the display time; it resumes the fade-out that entering stopped.
             if (myIsMouseClickToClose)
+            {
+                視窗淡出計數器.Enabled = true;
                 return;
+            }
             
             視窗淡入計數器.Enabled = false;
             // A display period already counting is not restarted; otherwise a fresh 3 s grace
@@ -307,13 +310,13 @@ namespace LearningEnglish
                                 ox -= exSize.Width;
 
                                 // A sentence is split at <b> and each part at </b>: one piece is
-                                // plain text, two pieces are bold word then plain tail, drawn in
-                                // turn at ox.
+                                // plain text, two pieces are bold word then plain tail (empty when
+                                // the bold word ends the sentence), drawn in turn at ox.
                                 String[] bolds = sample_.EnglishSample[j].Split(new string[] { "<b>" }, StringSplitOptions.RemoveEmptyEntries);
 
                                 foreach (String bstr in bolds)
                                 {
-                                    String[] bstr2 = bstr.Split(new string[] { "</b>" }, StringSplitOptions.RemoveEmptyEntries);
+                                    String[] bstr2 = bstr.Split(new string[] { "</b>" }, StringSplitOptions.None);
 
                                     if (bstr2.Length == 1)
                                     {
@@ -402,7 +405,7 @@ namespace LearningEnglish
 
                             foreach (String bstr in bolds)
                             {
-                                String[] bstr2 = bstr.Split(new string[] { "</b>" }, StringSplitOptions.RemoveEmptyEntries);
+                                String[] bstr2 = bstr.Split(new string[] { "</b>" }, StringSplitOptions.None);
 
                                 if (bstr2.Length == 1)
                                 {
@@ -441,6 +444,9 @@ namespace LearningEnglish
                 }
 
             }
+
+            單字Font.Dispose();
+            說明Font.Dispose();
 
             // Nothing drawn gives 0×0; otherwise a 5 px margin is added to both sides.
             if (w == 0 || offsetY == 0)
@@ -483,7 +489,8 @@ namespace LearningEnglish
             Size size = PrePaint(e.Graphics);
 
             // Border is drawn last so content never covers it.
-            e.Graphics.DrawRectangle(new Pen(Program.Settings.訊息視窗外框顏色), new Rectangle(0, 0, this.Width - 1, this.Height - 1));
+            using (Pen pen = new Pen(Program.Settings.訊息視窗外框顏色))
+                e.Graphics.DrawRectangle(pen, new Rectangle(0, 0, this.Width - 1, this.Height - 1));
         }
 
         private void ShowWordFrm_MouseClick(object sender, MouseEventArgs e)
@@ -533,7 +540,8 @@ namespace LearningEnglish
         {
             // Resizes the window to fit the current word by running the layout pass on a fresh
             // Graphics.
-            Size = PrePaint(this.CreateGraphics());
+            using (Graphics g = this.CreateGraphics())
+                Size = PrePaint(g);
         }
 
         private void ShowWordFrm_Activated(object sender, EventArgs e)
