@@ -63,7 +63,7 @@ namespace GalvoVik
             set { _NotifyIcon.Icon = value; }
         }
 
-        public string NortifyName
+        public string NotifyName
         {
             get { return _NotifyIcon.Text; }
             set { _NotifyIcon.Text = value; }

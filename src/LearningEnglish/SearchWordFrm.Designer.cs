@@ -265,12 +265,12 @@ namespace LearningEnglish
             this.ContextMenuStrip = this.contextMenuStrip1;
             this.CustomFormMove = true;
             this.Name = "SearchWordFrm";
-            this.NortifyName = "LearningEnglish";
+            this.NotifyName = "LearningEnglish";
             this.NotifyContextMenu = this.contextMenuStrip1;
             this.NotifyIcon = ((System.Drawing.Icon)(resources.GetObject("$this.NotifyIcon")));
             this.Text = "Form1";
             this.toolTip1.SetToolTip(this, "Learhing English");
-            this.Load += new System.EventHandler(this.Form1_Load);
+            this.Load += new System.EventHandler(this.SearchWordFrm_Load);
             this.MouseDoubleClick += new System.Windows.Forms.MouseEventHandler(this.SearchWordFrm_MouseDoubleClick);
             this.MouseClick += new System.Windows.Forms.MouseEventHandler(this.SearchWordFrm_MouseClick);
             this.NotifyIconMouseClick += new System.Windows.Forms.MouseEventHandler(this.SearchWordFrm_NotifyIconMouseClick);

@@ -29,14 +29,14 @@ namespace LearningEnglish
             this.InitializeComponent();
             // The popup's previous and next requests come back through this event and are handled
             // by myShowWordFrm_SearchNextEvent.
-            myShowWordFrm.SearchNextEvent += new ShowWordFrm.SearchNextHeanler(myShowWordFrm_SearchNextEvent);
+            myShowWordFrm.SearchNextEvent += new ShowWordFrm.SearchNextHandler(myShowWordFrm_SearchNextEvent);
 
             // Only the saved location is restored; the size stays the one set by
             // InitializeComponent.
             Bounds = new Rectangle(Program.Settings.主視窗位置, Size);
 
             ShowNotify = Program.Settings.啟動時是否最小化;
-            NortifyName = "LearningEnglish V" + Application.ProductVersion;
+            NotifyName = "LearningEnglish V" + Application.ProductVersion;
 
             Opacity = Program.Settings.主視窗透明度;
 
@@ -69,7 +69,7 @@ namespace LearningEnglish
             }
         }
 
-        private void Form1_Load(object sender, EventArgs e)
+        private void SearchWordFrm_Load(object sender, EventArgs e)
         {
             自動輪播單字AToolStripMenuItem.Checked = Program.Settings.是否自動輪播單字;
             自動發音SToolStripMenuItem1.Checked = Program.Settings.單字顯示時自動播放聲音;
@@ -217,7 +217,7 @@ namespace LearningEnglish
             myAllEnglish.Clear();
             string str = new FileInfo(filename).Name;
             myTitle = str.Substring(0, str.Length - new FileInfo(filename).Extension.Length);
-            NortifyName = "Learning English V" + Application.ProductVersion + " - " + myTitle;
+            NotifyName = "Learning English V" + Application.ProductVersion + " - " + myTitle;
             toolTip1.SetToolTip(this, "V" + Application.ProductVersion + " - " + myTitle);
             
             // Read with the system's default ANSI code page, not a detected encoding.

@@ -9,8 +9,8 @@ namespace LearningEnglish
 {
     public partial class ShowWordFrm : Form
     {
-        public delegate void SearchNextHeanler(bool is_next);
-        public event SearchNextHeanler SearchNextEvent;
+        public delegate void SearchNextHandler(bool is_next);
+        public event SearchNextHandler SearchNextEvent;
 
         private bool myIsMouseClickToClose = false;
         private EnglishWord myEnglishWord = null;
@@ -191,13 +191,13 @@ namespace LearningEnglish
                                         Font font_ ,
                                          EnglishWord englishWord , 
                                           bool show_word ,
-                                           bool show_word_ ,
+                                           bool show_phonetic ,
                                             bool show_type ,
-                                             bool show_descrption ,
+                                             bool show_description ,
                                               bool show_englishEx , 
                                                bool show_chineseEx,
                                                Color word_color ,
-                                                Color word_color_ ,
+                                                Color phonetic_color ,
                                                  Color type_color ,
                                                   Color description_color ,
                                                    Color english_color ,
@@ -229,10 +229,10 @@ namespace LearningEnglish
                 offsetY += wordSize.Height;
             }
 
-            if (show_word_)
+            if (show_phonetic)
             {
                 str = "KK: ";
-                g.DrawString(str, 單字Font, new SolidBrush(word_color_), new PointF(offsetX, offsetY));
+                g.DrawString(str, 單字Font, new SolidBrush(phonetic_color), new PointF(offsetX, offsetY));
                 w = Math.Max(w, kkSize.Width);
                 if (englishWord.ImgKK != null)
                 {
@@ -253,7 +253,7 @@ namespace LearningEnglish
                 offsetY += kkSize.Height;
 
                 str = "DJ: ";
-                g.DrawString(str, 單字Font, new SolidBrush(word_color_), new PointF(offsetX, offsetY));
+                g.DrawString(str, 單字Font, new SolidBrush(phonetic_color), new PointF(offsetX, offsetY));
                 w = Math.Max(w, djSize.Width);
                 if (englishWord.ImgDJ != null)
                 {
@@ -288,7 +288,7 @@ namespace LearningEnglish
 
                     foreach (Sample sample_ in type_.Sample)
                     {
-                        if (show_descrption)
+                        if (show_description)
                         {
                             str = "　" + sample_.Title;
                             g.DrawString(str, 說明Font, new SolidBrush( description_color ) , new PointF(offsetX, offsetY));
@@ -380,7 +380,7 @@ namespace LearningEnglish
                 for (int i = 0; i < count; i++)
                 {
                     Sample sample_ = type_.Sample[englishWord.RandomSampleList[i]];
-                    if (show_descrption)
+                    if (show_description)
                     {
                         str = "　" + sample_.Title;
                         g.DrawString(str, 說明Font, new SolidBrush( description_color ) , new PointF(offsetX, offsetY));

@@ -27,7 +27,7 @@ namespace LearningEnglish.Tests
             Assert.False(Get<ToolStripMenuItem>(main, "顯示單字型態YToolStripMenuItem").Checked);
             Assert.True(Get<ToolStripMenuItem>(main, "顯示單字OToolStripMenuItem").Checked);
             Assert.False(Get<ToolStripMenuItem>(main, "縮小至工作列TToolStripMenuItem").Checked);
-            Assert.Equal("Learning English V1.0.0.0 - words", main.NortifyName);
+            Assert.Equal("Learning English V1.0.0.0 - words", main.NotifyName);
             Assert.Equal("V1.0.0.0 - words", Get<ToolTip>(main, "toolTip1").GetToolTip(main));
         }
 
@@ -41,7 +41,7 @@ namespace LearningEnglish.Tests
             WaitForLookup(main);
 
             Assert.Equal(new[] { "apple", "bear", "light" }, Get<System.Collections.Generic.List<string>>(main, "myAllEnglish"));
-            Assert.Equal("Learning English V1.0.0.0 - toefl", main.NortifyName);
+            Assert.Equal("Learning English V1.0.0.0 - toefl", main.NotifyName);
             Assert.Equal("apple", PopUp(main).EnglishWord.Word);
         }
     }
