@@ -157,9 +157,8 @@ namespace GalvoVik
                 // one ending in '/' returns empty.
                 int length = _DocumentUrl.LastIndexOf("/") + 1;
                 int total = _DocumentUrl.Length - length;
-                string fileName = _DocumentUrl.Substring(length, total);
 
-                return fileName;
+                return _DocumentUrl.Substring(length, total);
             }
         }
 

@@ -22,7 +22,7 @@ namespace LearningEnglish
             DateTime time = DateTime.Now;
             // Seeded from the current hour, minute and second summed, so runs started at times
             // with equal sums repeat the same word order.
-            Random = new Random(time.Second + DateTime.Now.Minute + DateTime.Now.Hour);
+            Random = new Random(time.Second + time.Minute + time.Hour);
         }
 
     }

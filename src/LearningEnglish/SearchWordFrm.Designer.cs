@@ -353,7 +353,6 @@ namespace LearningEnglish
         }
         private void backgroundAction_ProgressChanged(object sender, System.ComponentModel.ProgressChangedEventArgs e)
         {
-            System.ComponentModel.BackgroundWorker worker = (System.ComponentModel.BackgroundWorker)sender;
             try
             {
                 BackgroundAction action = (BackgroundAction)e.UserState;
@@ -606,7 +605,7 @@ namespace LearningEnglish
             }
             finally
             {
-                if ((s != null) && (s != null))
+                if (s != null)
                     s.Dispose();
             }
         }

@@ -486,7 +486,7 @@ namespace LearningEnglish
         {
             // Painting repeats the layout pass to draw the content; the size returned is ignored
             // here.
-            Size size = PrePaint(e.Graphics);
+            PrePaint(e.Graphics);
 
             // Border is drawn last so content never covers it.
             using (Pen pen = new Pen(Program.Settings.訊息視窗外框顏色))
