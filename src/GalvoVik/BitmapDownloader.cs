@@ -38,26 +38,26 @@ namespace GalvoVik
             _IsDownloadSuccessful = false;
             Stream stream = null;
 
-            Bitmap _Image = null;
+            Bitmap image = null;
             // Any failure in proxy setup, request, response or image decoding is swallowed; the
             // caller gets null, _IsDownloadSuccessful stays false and DownloadCompleted reports it.
             try
             {
                 try
                 {
-                    IWebProxy Proxy = null;
+                    IWebProxy proxy = null;
                     // A proxy is used only when an address is set; it bypasses local addresses and
                     // sends the current user's credentials.
                     if (this.ProxyUri != null && this.ProxyUri != string.Empty)
                     {
-                        Proxy = new WebProxy(ProxyUri, true);
-                        Proxy.Credentials = CredentialCache.DefaultCredentials;
+                        proxy = new WebProxy(ProxyUri, true);
+                        proxy.Credentials = CredentialCache.DefaultCredentials;
                     }
 
                     // Create a WebRequest to get the file
                     HttpWebRequest fileReq = (HttpWebRequest)WebRequest.Create(_DocumentUrl);
-                    if(Proxy != null )
-                        fileReq.Proxy = Proxy;
+                    if(proxy != null )
+                        fileReq.Proxy = proxy;
 
                     HttpWebResponse fileResp = (HttpWebResponse)fileReq.GetResponse();
 
@@ -65,7 +65,7 @@ namespace GalvoVik
 
                     // The image is decoded from the response stream; the stream is closed right
                     // after.
-                    _Image = (Bitmap)Image.FromStream(stream);
+                    image = (Bitmap)Image.FromStream(stream);
                     stream.Close();
 
                     _IsDownloadSuccessful = true;
@@ -93,7 +93,7 @@ namespace GalvoVik
                     stream.Close();
             }
 
-            return _Image;
+            return image;
         }
 
         public byte[] ReadFully(Stream stream, int initialLength)
@@ -172,10 +172,10 @@ namespace GalvoVik
         // 事件
         //-------------------------------------
 
-        public delegate void _delDownloadStarting(BitmapDownloader thread);
+        public delegate void _delDownloadStarting(BitmapDownloader downloader);
         public event _delDownloadStarting DownloadStarting;
 
-        public delegate void _delDownloadCompleted(BitmapDownloader thread, bool isSuccess);
+        public delegate void _delDownloadCompleted(BitmapDownloader downloader, bool isSuccess);
         public event _delDownloadCompleted DownloadCompleted;
 
         //-------------------------------------
